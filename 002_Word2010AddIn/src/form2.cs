@@ -113,7 +113,7 @@ namespace Word2010AddIn
         public void moz(string inFTPServerAndPath, string inFullPathToLocalFile, string inUsername, string inPassword, bool hasAttach = false)
             {
                 //extract filename from local filepath string
-                string filename = Path.GetFileName(inFullPathToLocalFile);
+                string filename = Path.GetFileName(inFullPathToLocalFile.Replace('\\', Path.DirectorySeparatorChar));
             
         //create the correct URI to the FTP target, appending the filename
                 FtpWebRequest request = (FtpWebRequest)WebRequest.Create(inFTPServerAndPath + "/erp/storage/1391/" + filename);
