@@ -2,7 +2,7 @@
 
 Each posted letter is kept as sent, url-encoded, in DATA_DIR/<msgNum>.txt; the next id is one more
 than the highest msgNum kept, 1 when none.
-Usage: python3 erp_backend.py DATA_DIR [PORT]
+Usage: python3 erp_backend.py DATA_DIR
 """
 import os
 import sys
@@ -45,5 +45,4 @@ class Handler(BaseHTTPRequestHandler):
 
 if __name__ == "__main__":
     os.makedirs(DATA_DIR, exist_ok=True)
-    port = int(sys.argv[2]) if len(sys.argv) > 2 else 80
-    ThreadingHTTPServer(("127.0.0.1", port), Handler).serve_forever()
+    ThreadingHTTPServer(("127.0.0.1", 80), Handler).serve_forever()
