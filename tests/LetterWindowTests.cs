@@ -32,8 +32,6 @@ namespace Tests
             Directory.SetCurrentDirectory(dir);
             Database("contacts", "INSERT INTO contacts VALUES(7,'Ali Rezaei'),(8,'Sara Ahmadi'),(9,'Ali Karimi');");
             Database("projects", "INSERT INTO projects VALUES(4,'Metro Line'),(9,'River Bridge'),(12,'Metro Depot');");
-            // The window leaves its id request open; the host opens one window a process, the tests many.
-            System.Net.ServicePointManager.DefaultConnectionLimit = 100;
             form = new form2();
             form.Show();
             Application.DoEvents();
@@ -71,19 +69,20 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs act; a dialog that it opens (a form of its own under Mono) is handed to answer, and
-        /// a message box is closed. Returns the message box's text, or null when none was shown.
+        /// Runs act; each dialog that it opens (a form of its own under Mono) is handed to answer, and
+        /// each message box is closed. Returns the last message box's text, or null when none was shown.
         /// </summary>
         string Showing(Action act, Action<Form> answer = null)
         {
             string shown = null;
+            var seen = new List<Form>();
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form);
+                var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && !seen.Contains(f));
                 if (dialog == null)
                     return;
-                timer.Stop();
+                seen.Add(dialog);
                 var text = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                 if (text != null)
                 {
@@ -277,11 +276,43 @@ namespace Tests
         }
 
         [Fact]
-        public void A_reply_that_is_not_OK_is_neither_shown_nor_returned()
+        public void A_failed_post_is_shown_and_returns_nothing()
         {
-            string reply = null;
-            Assert.Null(Showing(() => reply = form.PostRequest("subject=x", "http://erp.example/post.php")));
-            Assert.Equal("", reply);
+            using (var older = new Form2())
+                foreach (Func<string, string, string> post in new Func<string, string, string>[] { form.PostRequest, older.PostRequest })
+                {
+                    string reply = null;
+                    Assert.Contains("(400)", Showing(() => reply = post("subject=x", "http://erp.example/post.php")));
+                    Assert.Equal("", reply);
+                }
+        }
+
+        [Fact]
+        public void Delete_removes_only_the_named_sender_or_project()
+        {
+            new SampleSQLite.DAL().Delete("Sara Ahmadi");
+            new SampleSQLite.DAL2().Delete("Metro Line");
+
+            var senders = Get<ComboBox>("contactsList");
+            var projects = Get<ComboBox>("v");
+            senders.DroppedDown = true;
+            projects.DroppedDown = true;
+            Assert.Equal(new[] { "Ali Rezaei", "Ali Karimi" }, senders.Items.Cast<ComboboxItem>().Select(i => i.Text));
+            Assert.Equal(new[] { "River Bridge", "Metro Depot" }, projects.Items.Cast<ComboboxItem>().Select(i => i.Text));
+        }
+
+        [Fact]
+        public void The_older_window_adds_no_empty_project_and_uploads_into_the_storage_folder()
+        {
+            using (var older = new Form2())
+            {
+                typeof(Form2).GetMethod("addProject_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(older, new object[] { null, EventArgs.Empty });
+                Assert.Empty(((ListView)older.Controls.Find("pList", true)[0]).Items);
+
+                typeof(Form2).GetField("totalFiles", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(older, 1);
+                older.moz("ftp://ftp.example", Image("older.bmp", 10, 10), "FTP_USERNAME", "FTP_PASSWORD");
+            }
+            Assert.True(File.Exists(Path.Combine(Storage, "older.bmp")));
         }
     }
 }

@@ -14,6 +14,7 @@ using System.IO;
 using System.Drawing.Imaging;
 using System.Xml;
 using System.Globalization;
+using System.Configuration;
 
 namespace Word2010AddIn
 {
@@ -135,44 +136,46 @@ namespace Word2010AddIn
                 file.Close();
 
     //send the file using the FTP webrequest defined above
-                Stream requestStream = request.GetRequestStream();
-
-
-                double percentg = 0;
-
-                int offset = 0;
-                // Files shorter than 2048 bytes go out in one block. For a 5000-byte file the
-                // blocks are 2048, 2048 and 904, and the bar shows 40, 81 and 100.
-                int blockSize= buffer.Length > 2048 ? 2048 : buffer.Length;
-
-                progressBar1.Value = 0;
-                while (offset < buffer.Length)
+                using (Stream requestStream = request.GetRequestStream())
                 {
-                    requestStream.Write(buffer, offset, blockSize);
-                    offset += blockSize;
 
-                    // The last block shrinks to the remainder, so Write never reads past the end
-                    // of the buffer.
-                    blockSize = (buffer.Length - offset) < blockSize ? (buffer.Length - offset) : blockSize;
 
-                    percentg = (double)offset / (double)buffer.Length * 100;
+                    double percentg = 0;
 
-                    progressBar1.Value = (int)percentg;
-                 }
+                    int offset = 0;
+                    // Files shorter than 2048 bytes go out in one block. For a 5000-byte file the
+                    // blocks are 2048, 2048 and 904, and the bar shows 40, 81 and 100.
+                    int blockSize= buffer.Length > 2048 ? 2048 : buffer.Length;
 
-                    // Each file adds 100 / count using integer division. With 3 files that is 33
-                    // each, so the bar ends at 99. The count is set by the matching dialog in
-                    // doDialogBox.
-                    if (hasAttach) {
-                        progressBar2.Value += 100 / totalFiles2;
-                    }
-                    else {
-                        progressBar2.Value += 100 / totalFiles;
-                  }
+                    progressBar1.Value = 0;
+                    while (offset < buffer.Length)
+                    {
+                        requestStream.Write(buffer, offset, blockSize);
+                        offset += blockSize;
+
+                        // The last block shrinks to the remainder, so Write never reads past the end
+                        // of the buffer.
+                        blockSize = (buffer.Length - offset) < blockSize ? (buffer.Length - offset) : blockSize;
+
+                        percentg = (double)offset / (double)buffer.Length * 100;
+
+                        progressBar1.Value = (int)percentg;
+                     }
+
+                        // Each file adds 100 / count using integer division. With 3 files that is 33
+                        // each, so the bar ends at 99. The count is set by the matching dialog in
+                        // doDialogBox.
+                        if (hasAttach) {
+                            progressBar2.Value += 100 / totalFiles2;
+                        }
+                        else {
+                            progressBar2.Value += 100 / totalFiles;
+                      }
 
 
          
-                    requestStream.Close();
+                        requestStream.Close();
+                }
             }
 
        /// <summary>
@@ -191,14 +194,16 @@ namespace Word2010AddIn
 
             var newImage = new Bitmap(newWidth, newHeight);
 
-            Graphics.FromImage(newImage).DrawImage(image, 0, 0, newWidth, newHeight);
+            using (Graphics graphics = Graphics.FromImage(newImage))
+                graphics.DrawImage(image, 0, 0, newWidth, newHeight);
 
             return newImage;
         }
 
         /// <summary>
         /// Returns the response body only when the status description is "OK", and shows it in a
-        /// message box. Any other status, or any exception, returns an empty string.
+        /// message box. Any other status, or any exception, returns an empty string; an exception is
+        /// shown in a message box, so a failed post is not taken for a registered letter.
         /// </summary>
         public string PostRequest(string ClientData, string PostURL)
         {
@@ -227,8 +232,9 @@ namespace Word2010AddIn
                 resp.Close();
                 return responsedata;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
                 return responsedata;
             }
         }
@@ -260,21 +266,21 @@ namespace Word2010AddIn
             myEncoderParameters.Param[0] = myEncoderParameter;
 
 
-            Image image = Image.FromFile(@imgAddress);
-            Image newImage = ScaleImage(image, 900, 1238);
-
-
-            string idInc = msgNum1.Text;
-            string[] myResult = System.Text.RegularExpressions.Regex.Split(idInc, "-");
-
-            if (attachedItems)
+            using (Image image = Image.FromFile(@imgAddress))
+            using (Image newImage = ScaleImage(image, 900, 1238))
             {
-                newImage.Save(@"c:\__erpTools\uploadCache\" + myResult[1] + "(" + countID + "EX).jpg", imageCodecInfo, myEncoderParameters);
-                dinosaurs2.Add(@"c:\__erpTools\uploadCache\" + myResult[1] + "(" + countID + "EX).jpg");
-            }
-            else {
-                newImage.Save(@"c:\__erpTools\uploadCache\" + myResult[1] + "(" + countID + ").jpg", imageCodecInfo, myEncoderParameters);
-                dinosaurs.Add(@"c:\__erpTools\uploadCache\" + myResult[1] + "(" + countID + ").jpg");
+                string idInc = msgNum1.Text;
+                string[] myResult = System.Text.RegularExpressions.Regex.Split(idInc, "-");
+
+                if (attachedItems)
+                {
+                    newImage.Save(@"c:\__erpTools\uploadCache\" + myResult[1] + "(" + countID + "EX).jpg", imageCodecInfo, myEncoderParameters);
+                    dinosaurs2.Add(@"c:\__erpTools\uploadCache\" + myResult[1] + "(" + countID + "EX).jpg");
+                }
+                else {
+                    newImage.Save(@"c:\__erpTools\uploadCache\" + myResult[1] + "(" + countID + ").jpg", imageCodecInfo, myEncoderParameters);
+                    dinosaurs.Add(@"c:\__erpTools\uploadCache\" + myResult[1] + "(" + countID + ").jpg");
+                }
             }
 
         }
@@ -302,15 +308,17 @@ namespace Word2010AddIn
         /// </summary>
         private void lastID()
         {
-            XmlReader xrdr = XmlReader.Create(@"http://erp.example/__dbex/lastIDImp.php");
-            while (xrdr.Read())
+            using (XmlReader xrdr = XmlReader.Create(@"http://erp.example/__dbex/lastIDImp.php"))
             {
-                if (xrdr.NodeType == XmlNodeType.Element && (xrdr.Name == "lastID"))
+                while (xrdr.Read())
                 {
-                    if ((xrdr.HasAttributes))
+                    if (xrdr.NodeType == XmlNodeType.Element && (xrdr.Name == "lastID"))
                     {
-                        msgLastID = Convert.ToInt32(xrdr.GetAttribute("id"));
-                        this.msgNum1.Text = "100/91" + "-" + msgLastID;
+                        if ((xrdr.HasAttributes))
+                        {
+                            msgLastID = Convert.ToInt32(xrdr.GetAttribute("id"));
+                            this.msgNum1.Text = "100/91" + "-" + msgLastID;
+                        }
                     }
                 }
             }
@@ -394,7 +402,7 @@ namespace Word2010AddIn
         /// <summary>
         /// countID restarts at 0 for each dialog, so a new selection reuses and overwrites the same
         /// cache names. The total counts every selected file, including ones that later fail.
-        /// Failed files keep their index but are not listed.
+        /// Failed files keep their index and are named in a message box, but are not listed.
         /// </summary>
         private void doDialogBox(bool attachmentHas = false) {
 
@@ -437,9 +445,10 @@ namespace Word2010AddIn
                             "Details (send to Support):\n\n" + ex.StackTrace
                         );
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
                         // Could not load the image - probably related to Windows file system permissions.
+                        MessageBox.Show("Could not load the image " + file + "\n\nError message: " + ex.Message);
                     }
                     countID++;
                 }//for each loop
@@ -482,8 +491,8 @@ namespace Word2010AddIn
             foreach (string i in dinosaurs)
             {
                 ftpserver = "ftp://ftp.example";
-                username = "FTP_USERNAME";
-                password = "FTP_PASSWORD";
+                username = ConfigurationManager.AppSettings["ftpUser"];
+                password = ConfigurationManager.AppSettings["ftpPassword"];
                 moz(ftpserver, i, username, password);
                 // This prefix has to match the literal path VaryQualityLevel saves to, including
                 // the lowercase "c:". It turns each path into "1391/57(0).jpg".
@@ -512,8 +521,8 @@ namespace Word2010AddIn
             {
 
                 ftpserver = "ftp://ftp.example";
-                username = "FTP_USERNAME";
-                password = "FTP_PASSWORD";
+                username = ConfigurationManager.AppSettings["ftpUser"];
+                password = ConfigurationManager.AppSettings["ftpPassword"];
                 moz(ftpserver, i, username, password, true);
                 pathsA += i.Replace("c:\\__erpTools\\uploadCache\\", "1391/");
                 pathsA += ",";

@@ -12,15 +12,23 @@ namespace SampleSQLite
             SQLiteCommand cmd = new SQLiteCommand(q1, con);
             cmd.Parameters.AddWithValue("@SongName", s);
             con.Open();
-
-            SQLiteDataReader objResult = cmd.ExecuteReader();
-            if (objResult.Read())
+            try
             {
-                SelectResult[0] = objResult["SongName"].ToString();
-                SelectResult[1] = objResult["ArtistName"].ToString();
-                SelectResult[2] = objResult["AlbumName"].ToString();
+                using (SQLiteDataReader objResult = cmd.ExecuteReader())
+                {
+                    if (objResult.Read())
+                    {
+                        SelectResult[0] = objResult["SongName"].ToString();
+                        SelectResult[1] = objResult["ArtistName"].ToString();
+                        SelectResult[2] = objResult["AlbumName"].ToString();
+                    }
+                }
             }
-            con.Close();
+            finally
+            {
+                cmd.Dispose();
+                con.Close();
+            }
 
             return SelectResult;
         }
@@ -31,17 +39,29 @@ namespace SampleSQLite
             cmd.Parameters.AddWithValue("@pID", s1);
             cmd.Parameters.AddWithValue("@pName", s2);
             con.Open();
-            cmd.ExecuteNonQuery();
-            con.Close();
+            try
+            {
+                cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                con.Close();
+            }
         }
 
         public void Delete(string s)
         {
-            SQLiteCommand cmd = new SQLiteCommand(q3, con);
+            SQLiteCommand cmd = new SQLiteCommand(q6, con);
             cmd.Parameters.AddWithValue("@SongName", s);
             con.Open();
-            cmd.ExecuteNonQuery();
-            con.Close();
+            try
+            {
+                cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                con.Close();
+            }
         }
 
         public void Update(string s1, string s2, string s3)
@@ -51,8 +71,14 @@ namespace SampleSQLite
             cmd.Parameters.AddWithValue("@AlbumName", s3);
             cmd.Parameters.AddWithValue("@SongName", s1);
             con.Open();
-            cmd.ExecuteNonQuery();
-            con.Close();
+            try
+            {
+                cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                con.Close();
+            }
         }
 
         /// <summary>
@@ -72,8 +98,14 @@ namespace SampleSQLite
         {
             SQLiteCommand cmd = new SQLiteCommand(q3, con);
             con.Open();
-            cmd.ExecuteNonQuery();
-            con.Close();
+            try
+            {
+                cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                con.Close();
+            }
         }
 
         /// <summary>
@@ -93,7 +125,7 @@ namespace SampleSQLite
         
         /// <summary>
         /// Each DAL2 instance shares this one connection. Each method opens it and closes it again
-        /// before returning.
+        /// before returning, also when its query fails.
         /// </summary>
         SQLiteConnection con = new SQLiteConnection(@"Data Source=C:\__erpTools/projects.sqlite;Version=3;");
         string q1 = "SELECT SongName,ArtistName,AlbumName FROM Music WHERE SongName=?";
@@ -101,5 +133,6 @@ namespace SampleSQLite
         string q3 = "DELETE FROM projects";
         string q4 = "UPDATE Music SET ArtistName=?, AlbumName=? WHERE SongName=?";
         string q5 = "SELECT pName,pID FROM projects";
+        string q6 = "DELETE FROM projects WHERE pName=?";
     }
 }

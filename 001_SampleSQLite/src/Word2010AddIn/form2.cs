@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Data.SQLite;
 using System.Globalization;
+using System.Configuration;
 namespace Word2010AddIn
 {
     public class Form2 : Form
@@ -105,7 +106,7 @@ if (exists) {
 
             string filename = Path.GetFileName(inFullPathToLocalFile);
             // Get the object used to communicate with the server.
-            FtpWebRequest ftp = (FtpWebRequest)WebRequest.Create(inFTPServerAndPath + "/erp/storage/1391" + filename);
+            FtpWebRequest ftp = (FtpWebRequest)WebRequest.Create(inFTPServerAndPath + "/erp/storage/1391/" + filename);
             ftp.Method = WebRequestMethods.Ftp.UploadFile;
 
 
@@ -123,41 +124,43 @@ if (exists) {
             streamReader.Read(buffer, 0, buffer.Length);
             streamReader.Close();
 
-            Stream requestStream = ftp.GetRequestStream();
+            using (Stream requestStream = ftp.GetRequestStream())
+            {
 
-            double percentFileCopied = 0;  // as a percent (0 to 100)
-            int offset = 0;
-            // Chunks are at most 2048 bytes, and the last one shrinks to the remainder. A
-            // 5000-byte file goes out as 2048, 2048 and 904, moving the bar to 40, 81 and 100. An
-            // empty file writes nothing and leaves the bar at 0.
-            int chunkSize = (buffer.Length > 2048) ? 2048 : buffer.Length;
-            progressBar1.Value = 0;
-            while (offset < buffer.Length)
-            {
-                requestStream.Write(buffer, offset, chunkSize);
-                offset += chunkSize;
-                chunkSize = (buffer.Length - offset) < chunkSize
-                                   ? (buffer.Length - offset)
-                                   : chunkSize;
-                percentFileCopied = (((double)offset) / ((double)buffer.Length)) * 100;
-                progressBar1.Value = (int)percentFileCopied;
+                double percentFileCopied = 0;  // as a percent (0 to 100)
+                int offset = 0;
+                // Chunks are at most 2048 bytes, and the last one shrinks to the remainder. A
+                // 5000-byte file goes out as 2048, 2048 and 904, moving the bar to 40, 81 and 100. An
+                // empty file writes nothing and leaves the bar at 0.
+                int chunkSize = (buffer.Length > 2048) ? 2048 : buffer.Length;
+                progressBar1.Value = 0;
+                while (offset < buffer.Length)
+                {
+                    requestStream.Write(buffer, offset, chunkSize);
+                    offset += chunkSize;
+                    chunkSize = (buffer.Length - offset) < chunkSize
+                                       ? (buffer.Length - offset)
+                                       : chunkSize;
+                    percentFileCopied = (((double)offset) / ((double)buffer.Length)) * 100;
+                    progressBar1.Value = (int)percentFileCopied;
 
-            }
-            if (hasAttach)
-            {
-                // Each finished file adds a whole-number share to the overall bar, so the bar may
-                // stop short of 100. For example, 3 files add 33 each and end at 99, and 7 files
-                // add 14 each and end at 98. The count includes selected files that failed to
-                // load, so skipped files also lower the final value.
-                progressBar2.Value += 100 / totalFiles2;
-            }
-            else
-            {
-                progressBar2.Value += 100 / totalFiles;
-            }
+                }
+                if (hasAttach)
+                {
+                    // Each finished file adds a whole-number share to the overall bar, so the bar may
+                    // stop short of 100. For example, 3 files add 33 each and end at 99, and 7 files
+                    // add 14 each and end at 98. The count includes selected files that failed to
+                    // load, so skipped files also lower the final value.
+                    progressBar2.Value += 100 / totalFiles2;
+                }
+                else
+                {
+                    progressBar2.Value += 100 / totalFiles;
+                }
             
-            // Closing the request stream completes the upload of this file.
-            requestStream.Close();
+                // Closing the request stream completes the upload of this file.
+                requestStream.Close();
+            }
         }
         /// <summary>
         /// Fits the image inside maxWidth x maxHeight while keeping its aspect ratio, using the
@@ -175,13 +178,15 @@ if (exists) {
             var newHeight = (int)(image.Height * ratio);
 
             var newImage = new Bitmap(newWidth, newHeight);
-            Graphics.FromImage(newImage).DrawImage(image, 0, 0, newWidth, newHeight);
+            using (Graphics graphics = Graphics.FromImage(newImage))
+                graphics.DrawImage(image, 0, 0, newWidth, newHeight);
             return newImage;
         }
 
         /// <summary>
         /// Returns the response body only when the status description is "OK". Any other status, or
-        /// any exception, returns an empty string.
+        /// any exception, returns an empty string; an exception is shown in a message box, so a
+        /// failed post is not taken for a saved letter.
         /// </summary>
         public string PostRequest(string ClientData, string PostURL)
         {
@@ -229,8 +234,9 @@ if (exists) {
                 response.Close();
                 return webPageContent;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
             return webPageContent;
 
@@ -242,7 +248,7 @@ if (exists) {
         /// path. The name is the part of msgNum1 after "-" plus the selection index. With
         /// "100/91-57" and index 2 this gives "57(2).jpg", or "57(2EX).jpg" for attachments. Both
         /// lists count from 0, so the EX suffix keeps their names apart. If msgNum1 has no "-", the
-        /// indexing throws, and doDialogBox's general catch drops that file.
+        /// indexing throws, and doDialogBox's general catch drops that file and names it.
         /// </summary>
         private void VaryQualityLevel(string imgAddress, int countID, bool attachedItems = false)
         {
@@ -267,19 +273,21 @@ if (exists) {
             myEncoderParameter = new EncoderParameter(myEncoder, 60L);
             myEncoderParameters.Param[0] = myEncoderParameter;
 
-            Image myImage = Image.FromFile(imgAddress);
-            Image scaled = ScaleImage(myImage, 900, 1238);
-            string fullnum = msgNum1.Text;
-            String[] savedNAmes = Regex.Split(fullnum, "-");
-            if (attachedItems)
+            using (Image myImage = Image.FromFile(imgAddress))
+            using (Image scaled = ScaleImage(myImage, 900, 1238))
             {
-                scaled.Save("c:\\__erpTools\\uploadCache\\" + savedNAmes[1] + "(" + countID + "EX).jpg", myImageCodecInfo, myEncoderParameters);
-                dinosaurs2.Add("c:\\__erpTools\\uploadCache\\" + savedNAmes[1] + "(" + countID + "EX).jpg");
-            }
-            else
-            {
-                scaled.Save("c:\\__erpTools\\uploadCache\\" + savedNAmes[1] + "(" + countID + ").jpg", myImageCodecInfo, myEncoderParameters);
-                dinosaurs.Add("c:\\__erpTools\\uploadCache\\" + savedNAmes[1] + "(" + countID + ").jpg");
+                string fullnum = msgNum1.Text;
+                String[] savedNAmes = Regex.Split(fullnum, "-");
+                if (attachedItems)
+                {
+                    scaled.Save("c:\\__erpTools\\uploadCache\\" + savedNAmes[1] + "(" + countID + "EX).jpg", myImageCodecInfo, myEncoderParameters);
+                    dinosaurs2.Add("c:\\__erpTools\\uploadCache\\" + savedNAmes[1] + "(" + countID + "EX).jpg");
+                }
+                else
+                {
+                    scaled.Save("c:\\__erpTools\\uploadCache\\" + savedNAmes[1] + "(" + countID + ").jpg", myImageCodecInfo, myEncoderParameters);
+                    dinosaurs.Add("c:\\__erpTools\\uploadCache\\" + savedNAmes[1] + "(" + countID + ").jpg");
+                }
             }
 
         }
@@ -417,18 +425,20 @@ if (exists) {
                 {
                     try
                     {
-                        PictureBox picture = new PictureBox();
-                        Image image = Image.FromFile(file);
-                        picture.Height = image.Height;
-                        picture.Width = image.Width;
-                        picture.Image = image;
-                        if (attachmentHas)
+                        using (Image image = Image.FromFile(file))
+                        using (PictureBox picture = new PictureBox())
                         {
-                            VaryQualityLevel(file.ToString(), countID, true);
-                        }
-                        else
-                        {
-                            VaryQualityLevel(file.ToString(), countID, false);
+                            picture.Height = image.Height;
+                            picture.Width = image.Width;
+                            picture.Image = image;
+                            if (attachmentHas)
+                            {
+                                VaryQualityLevel(file.ToString(), countID, true);
+                            }
+                            else
+                            {
+                                VaryQualityLevel(file.ToString(), countID, false);
+                            }
                         }
                     }
                     catch (System.Security.SecurityException ex)
@@ -438,9 +448,10 @@ if (exists) {
                             "Error message: " + ex.Message + "\n\n" +
                             "Details (send to Support):\n\n" + ex.StackTrace);
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
                         // Could not load the image - probably related to Windows file system permissions.
+                        MessageBox.Show("Could not load the image " + file + "\n\nError message: " + ex.Message);
                     }
                     countID++;
 
@@ -482,8 +493,8 @@ if (exists) {
             foreach (string attFileName in dinosaurs)
             {
                 string ftpString = "ftp://ftp.company.example";
-                string user = "<ftp-user>";
-                string pass = "<ftp-password>";
+                string user = ConfigurationManager.AppSettings["ftpUser"];
+                string pass = ConfigurationManager.AppSettings["ftpPassword"];
                 moz(ftpString, attFileName, user, pass, false);
                 att_conNAmes += attFileName.Replace(@"c:\__erpTools\uploadCache\", "");
                 att_conNAmes += ",";
@@ -494,8 +505,8 @@ if (exists) {
             foreach (string attFileName in dinosaurs2)
             {
                 string ftpString = "ftp://ftp.company.example";
-                string user = "<ftp-user>";
-                string pass = "<ftp-password>";
+                string user = ConfigurationManager.AppSettings["ftpUser"];
+                string pass = ConfigurationManager.AppSettings["ftpPassword"];
                 moz(ftpString, attFileName, user, pass, true);
                 att_conNames2 += attFileName.Replace(@"c:\__erpTools\uploadCache\", "");
                 att_conNames2 += ",";
@@ -581,10 +592,12 @@ if (exists) {
         }
 
         /// <summary>
-        /// Expects an item to be selected in v, because the cast result is used directly.
+        /// Adds nothing when no item is selected in v, for example after typing or a reload.
         /// </summary>
         private void addProject_Click(object sender, EventArgs e)
         {
+            if (v.SelectedItem == null)
+                return;
             ListViewItem item = new ListViewItem((v.SelectedItem as ComboboxItem).Text.ToString());
             item.SubItems.Add((v.SelectedItem as ComboboxItem).Value.ToString());
             pList.Items.Add(item);
@@ -653,6 +666,9 @@ if (exists) {
 
         private void contactsList_SelectedValueChanged(object sender, EventArgs e)
         {
+            // Reloading the list clears the selection, which would make the cast below null.
+            if (contactsList.SelectedItem == null)
+                return;
             contactNID = (contactsList.SelectedItem as ComboboxItem).Value.ToString();
         }
 
