@@ -7,8 +7,8 @@ root=$PWD
 mkdir -p run
 export ERP_DATA=$root/run/erp FTP_ROOT=$root/run/ftp
 source stubs/standins.sh
-dotnet build 002_Word2010AddIn -c Release -v q -nologo
-out=$root/002_Word2010AddIn/bin/Release/net48
+dotnet build Word2010AddIn -c Release -v q -nologo
+out=$root/Word2010AddIn/bin/Release/net48
 cd run
 mkdir -p 'C:\__erpTools'
 for db in contacts projects; do
