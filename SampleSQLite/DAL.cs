@@ -52,7 +52,7 @@ namespace SampleSQLite
         public void Delete(string s)
         {
             SQLiteCommand cmd = new SQLiteCommand(q6, con);
-            cmd.Parameters.AddWithValue("@SongName", s);
+            cmd.Parameters.AddWithValue("@cName", s);
             con.Open();
             try
             {

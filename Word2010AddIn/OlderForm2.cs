@@ -16,8 +16,8 @@ namespace Word2010AddIn
 {
     public class Form2 : Form
     {
-        private List<string> dinosaurs = new List<string>();
-        private List<string> dinosaurs2 = new List<string>();
+        private List<string> cachedFiles = new List<string>();
+        private List<string> cachedFiles2 = new List<string>();
         private int totalFiles = 0;
         private int totalFiles2 = 0;
         private int msgLastID;
@@ -50,9 +50,9 @@ namespace Word2010AddIn
         private TextBox other;
         private ComboBox contactsList;
         private ListView pList;
-        private ColumnHeader pnamerrf;
+        private ColumnHeader pName;
         private ColumnHeader piD;
-        private ComboBox v;
+        private ComboBox projectsList;
         private Button removeProject;
         private Button addProject;
         private ComboBox category;
@@ -98,7 +98,7 @@ if (exists) {
         }
 
         //Ftp request:
-                public void moz(string inFTPServerAndPath
+                public void FtpUpload(string inFTPServerAndPath
                          , string inFullPathToLocalFile
                          , string inUsername
                          , string inPassword, bool hasAttach = false)
@@ -277,16 +277,16 @@ if (exists) {
             using (Image scaled = ScaleImage(myImage, 900, 1238))
             {
                 string fullnum = msgNum1.Text;
-                String[] savedNAmes = Regex.Split(fullnum, "-");
+                String[] numberParts = Regex.Split(fullnum, "-");
                 if (attachedItems)
                 {
-                    scaled.Save("c:\\__erpTools\\uploadCache\\" + savedNAmes[1] + "(" + countID + "EX).jpg", myImageCodecInfo, myEncoderParameters);
-                    dinosaurs2.Add("c:\\__erpTools\\uploadCache\\" + savedNAmes[1] + "(" + countID + "EX).jpg");
+                    scaled.Save("c:\\__erpTools\\uploadCache\\" + numberParts[1] + "(" + countID + "EX).jpg", myImageCodecInfo, myEncoderParameters);
+                    cachedFiles2.Add("c:\\__erpTools\\uploadCache\\" + numberParts[1] + "(" + countID + "EX).jpg");
                 }
                 else
                 {
-                    scaled.Save("c:\\__erpTools\\uploadCache\\" + savedNAmes[1] + "(" + countID + ").jpg", myImageCodecInfo, myEncoderParameters);
-                    dinosaurs.Add("c:\\__erpTools\\uploadCache\\" + savedNAmes[1] + "(" + countID + ").jpg");
+                    scaled.Save("c:\\__erpTools\\uploadCache\\" + numberParts[1] + "(" + countID + ").jpg", myImageCodecInfo, myEncoderParameters);
+                    cachedFiles.Add("c:\\__erpTools\\uploadCache\\" + numberParts[1] + "(" + countID + ").jpg");
                 }
             }
 
@@ -356,7 +356,7 @@ if (exists) {
                 contactsList.Items.Add(items);
             }
             SQLiteCommand cmd2 = dalobj2.ListRefresh();
-            v.Items.Clear();
+            projectsList.Items.Clear();
             var _dataAdapter2 = new SQLiteDataAdapter(cmd2);
             DataTable _dataTable2 = new DataTable();
             _dataAdapter2.Fill(_dataTable2);
@@ -365,7 +365,7 @@ if (exists) {
                 ComboboxItem items = new ComboboxItem();
                 items.Text = row[0].ToString();
                 items.Value = int.Parse(row[1].ToString());
-                v.Items.Add(items);
+                projectsList.Items.Add(items);
             }
 
         }
@@ -462,13 +462,13 @@ if (exists) {
         {
             // Each new pick replaces the upload list. Files from an earlier pick stay in the cache
             // but are no longer sent.
-            dinosaurs = new List<string>();
+            cachedFiles = new List<string>();
             doDialogBox();
         }
 
         private void attachmentFiles_Click(object sender, EventArgs e)
         {
-            dinosaurs2 = new List<string>();
+            cachedFiles2 = new List<string>();
             doDialogBox(true);
         }
         
@@ -482,7 +482,7 @@ if (exists) {
         {
             progressBar2.Value = 0;
             string pList_ID = "";
-            string att_conNAmes = "";
+            string att_conNames = "";
             string att_conNames2 = "";
             for (int i = 0; i < pList.Items.Count; i++)
             {
@@ -490,40 +490,40 @@ if (exists) {
                 // project id.
                 pList_ID = pList_ID + pList.Items[i].SubItems[1].Text + "/";
             }
-            foreach (string attFileName in dinosaurs)
+            foreach (string attFileName in cachedFiles)
             {
                 string ftpString = "ftp://ftp.company.example";
                 string user = ConfigurationManager.AppSettings["ftpUser"];
                 string pass = ConfigurationManager.AppSettings["ftpPassword"];
-                moz(ftpString, attFileName, user, pass, false);
-                att_conNAmes += attFileName.Replace(@"c:\__erpTools\uploadCache\", "");
-                att_conNAmes += ",";
+                FtpUpload(ftpString, attFileName, user, pass, false);
+                att_conNames += attFileName.Replace(@"c:\__erpTools\uploadCache\", "");
+                att_conNames += ",";
             }
             // Resets the overall bar between the two passes, since each pass adds up to 100 on its
             // own.
             progressBar2.Value = 0;
-            foreach (string attFileName in dinosaurs2)
+            foreach (string attFileName in cachedFiles2)
             {
                 string ftpString = "ftp://ftp.company.example";
                 string user = ConfigurationManager.AppSettings["ftpUser"];
                 string pass = ConfigurationManager.AppSettings["ftpPassword"];
-                moz(ftpString, attFileName, user, pass, true);
+                FtpUpload(ftpString, attFileName, user, pass, true);
                 att_conNames2 += attFileName.Replace(@"c:\__erpTools\uploadCache\", "");
                 att_conNames2 += ",";
             }
 
 
             string fullnum = msgNum1.Text;
-            String[] savedNAmes = Regex.Split(fullnum, "-");
+            String[] numberParts = Regex.Split(fullnum, "-");
             string attach = "subject=" + FormValue(subject.Text)
-                + "&msgNum=" + FormValue(savedNAmes[1])
+                + "&msgNum=" + FormValue(numberParts[1])
                 + "&D1=" + FormValue(lDate.Text)
                 + "&msgNum2=" + FormValue(msgN2.Text)
                 + "&D2=" + FormValue(lDate2.Text)
                 + "&contactID=" + FormValue(contactNID)
                 + "&ProjectL=" + FormValue(pList_ID)
                 + "&catN=" + FormValue(categoryN)
-                + "&att1=" + FormValue(att_conNAmes)
+                + "&att1=" + FormValue(att_conNames)
                 + "&att2=" + FormValue(att_conNames2)
                 + "&other=" + FormValue(other.Text)
                 + "&authorID=2&desc=" + FormValue(desc.Text);
@@ -575,10 +575,10 @@ if (exists) {
             }
         }
 
-        private void v_DropDown(object sender, EventArgs e)
+        private void projectsList_DropDown(object sender, EventArgs e)
         {
-            SQLiteCommand cmd = dalobj2.reNew(v.Text);
-            v.Items.Clear();
+            SQLiteCommand cmd = dalobj2.reNew(projectsList.Text);
+            projectsList.Items.Clear();
             var _dataAdapter = new SQLiteDataAdapter(cmd);
             DataTable _dataTable = new DataTable();
             _dataAdapter.Fill(_dataTable);
@@ -587,19 +587,19 @@ if (exists) {
                 ComboboxItem items = new ComboboxItem();
                 items.Text = row[0].ToString();
                 items.Value = int.Parse(row[1].ToString());
-                v.Items.Add(items);
+                projectsList.Items.Add(items);
             }
         }
 
         /// <summary>
-        /// Adds nothing when no item is selected in v, for example after typing or a reload.
+        /// Adds nothing when no item is selected in projectsList, for example after typing or a reload.
         /// </summary>
         private void addProject_Click(object sender, EventArgs e)
         {
-            if (v.SelectedItem == null)
+            if (projectsList.SelectedItem == null)
                 return;
-            ListViewItem item = new ListViewItem((v.SelectedItem as ComboboxItem).Text.ToString());
-            item.SubItems.Add((v.SelectedItem as ComboboxItem).Value.ToString());
+            ListViewItem item = new ListViewItem((projectsList.SelectedItem as ComboboxItem).Text.ToString());
+            item.SubItems.Add((projectsList.SelectedItem as ComboboxItem).Value.ToString());
             pList.Items.Add(item);
         }
 
@@ -659,7 +659,7 @@ if (exists) {
             categoryN = (category.SelectedItem as ComboboxItem).Value.ToString();
         }
 
-        private void textBox4_TextChanged(object sender, EventArgs e)
+        private void subject_TextChanged(object sender, EventArgs e)
         {
 
         }
@@ -699,9 +699,9 @@ if (exists) {
             this.other = new System.Windows.Forms.TextBox();
             this.contactsList = new System.Windows.Forms.ComboBox();
             this.pList = new System.Windows.Forms.ListView();
-            this.pnamerrf = new System.Windows.Forms.ColumnHeader();
+            this.pName = new System.Windows.Forms.ColumnHeader();
             this.piD = new System.Windows.Forms.ColumnHeader();
-            this.v = new System.Windows.Forms.ComboBox();
+            this.projectsList = new System.Windows.Forms.ComboBox();
             this.removeProject = new System.Windows.Forms.Button();
             this.addProject = new System.Windows.Forms.Button();
             this.category = new System.Windows.Forms.ComboBox();
@@ -822,7 +822,7 @@ if (exists) {
             this.subject.Name = "subject";
             this.subject.Size = new System.Drawing.Size(390, 21);
             this.subject.TabIndex = 12;
-            this.subject.TextChanged += new System.EventHandler(this.textBox4_TextChanged);
+            this.subject.TextChanged += new System.EventHandler(this.subject_TextChanged);
             // 
             // other
             // 
@@ -848,7 +848,7 @@ if (exists) {
             // pList
             // 
             this.pList.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
-            this.pnamerrf,
+            this.pName,
             this.piD});
             this.pList.Location = new System.Drawing.Point(439, 287);
             this.pList.Name = "pList";
@@ -860,26 +860,26 @@ if (exists) {
             this.pList.View = System.Windows.Forms.View.Details;
             this.pList.SelectedIndexChanged += new System.EventHandler(this.pList_SelectedIndexChanged);
             // 
-            // pnamerrf
+            // pName
             // 
-            this.pnamerrf.Text = "نام پروژه";
-            this.pnamerrf.Width = 319;
+            this.pName.Text = "نام پروژه";
+            this.pName.Width = 319;
             // 
             // piD
             // 
             this.piD.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.piD.Width = 0;
             // 
-            // v
+            // projectsList
             // 
-            this.v.Font = new System.Drawing.Font("Tahoma", 8.25F);
-            this.v.FormattingEnabled = true;
-            this.v.Location = new System.Drawing.Point(439, 260);
-            this.v.Name = "v";
-            this.v.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            this.v.Size = new System.Drawing.Size(390, 21);
-            this.v.TabIndex = 45;
-            this.v.DropDown += new System.EventHandler(this.v_DropDown);
+            this.projectsList.Font = new System.Drawing.Font("Tahoma", 8.25F);
+            this.projectsList.FormattingEnabled = true;
+            this.projectsList.Location = new System.Drawing.Point(439, 260);
+            this.projectsList.Name = "projectsList";
+            this.projectsList.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
+            this.projectsList.Size = new System.Drawing.Size(390, 21);
+            this.projectsList.TabIndex = 45;
+            this.projectsList.DropDown += new System.EventHandler(this.projectsList_DropDown);
             // 
             // removeProject
             // 
@@ -1034,7 +1034,7 @@ if (exists) {
             this.Controls.Add(this.other);
             this.Controls.Add(this.contactsList);
             this.Controls.Add(this.pList);
-            this.Controls.Add(this.v);
+            this.Controls.Add(this.projectsList);
             this.Controls.Add(this.removeProject);
             this.Controls.Add(this.addProject);
             this.Controls.Add(this.subject);

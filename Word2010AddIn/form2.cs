@@ -37,8 +37,8 @@ namespace Word2010AddIn
         private ProgressBar progressBar1;
         private ProgressBar progressBar2;
 
-        public List<string> dinosaurs = new List<string>();
-        public List<string> dinosaurs2 = new List<string>();
+        public List<string> cachedFiles = new List<string>();
+        public List<string> cachedFiles2 = new List<string>();
         int totalFiles = 0;
         int totalFiles2 = 0;
 
@@ -57,9 +57,9 @@ namespace Word2010AddIn
         private TextBox other;
         private ComboBox contactsList;
         private ListView pList;
-        private ColumnHeader pnamerrf;
+        private ColumnHeader pName;
         private ColumnHeader piD;
-        private ComboBox v;
+        private ComboBox projectsList;
         private Button removeProject;
         private Button addProject;
         private ComboBox category;
@@ -111,7 +111,7 @@ namespace Word2010AddIn
         /// Reads the whole file into memory and sends it in blocks of up to 2048 bytes.
         /// progressBar1 tracks the current file and progressBar2 grows by one file's share.
         /// </summary>
-        public void moz(string inFTPServerAndPath, string inFullPathToLocalFile, string inUsername, string inPassword, bool hasAttach = false)
+        public void FtpUpload(string inFTPServerAndPath, string inFullPathToLocalFile, string inUsername, string inPassword, bool hasAttach = false)
             {
                 //extract filename from local filepath string
                 string filename = Path.GetFileName(inFullPathToLocalFile.Replace('\\', Path.DirectorySeparatorChar));
@@ -242,7 +242,7 @@ namespace Word2010AddIn
         /// <summary>
         /// Saves a quality-60 JPEG scaled to 900x1238 into the cache and records its path for
         /// upload. The name is the part of msgNum1 after "-": "100/91-57" gives "57(0).jpg", or
-        /// "57(0EX).jpg" for attachments. msgNum1 must contain "-", or myResult[1] throws.
+        /// "57(0EX).jpg" for attachments. msgNum1 must contain "-", or numberParts[1] throws.
         /// </summary>
         private void VaryQualityLevel(string imgAddress, int countID, bool attachedItems = false)
         {
@@ -270,16 +270,16 @@ namespace Word2010AddIn
             using (Image newImage = ScaleImage(image, 900, 1238))
             {
                 string idInc = msgNum1.Text;
-                string[] myResult = System.Text.RegularExpressions.Regex.Split(idInc, "-");
+                string[] numberParts = System.Text.RegularExpressions.Regex.Split(idInc, "-");
 
                 if (attachedItems)
                 {
-                    newImage.Save(@"c:\__erpTools\uploadCache\" + myResult[1] + "(" + countID + "EX).jpg", imageCodecInfo, myEncoderParameters);
-                    dinosaurs2.Add(@"c:\__erpTools\uploadCache\" + myResult[1] + "(" + countID + "EX).jpg");
+                    newImage.Save(@"c:\__erpTools\uploadCache\" + numberParts[1] + "(" + countID + "EX).jpg", imageCodecInfo, myEncoderParameters);
+                    cachedFiles2.Add(@"c:\__erpTools\uploadCache\" + numberParts[1] + "(" + countID + "EX).jpg");
                 }
                 else {
-                    newImage.Save(@"c:\__erpTools\uploadCache\" + myResult[1] + "(" + countID + ").jpg", imageCodecInfo, myEncoderParameters);
-                    dinosaurs.Add(@"c:\__erpTools\uploadCache\" + myResult[1] + "(" + countID + ").jpg");
+                    newImage.Save(@"c:\__erpTools\uploadCache\" + numberParts[1] + "(" + countID + ").jpg", imageCodecInfo, myEncoderParameters);
+                    cachedFiles.Add(@"c:\__erpTools\uploadCache\" + numberParts[1] + "(" + countID + ").jpg");
                 }
             }
 
@@ -346,7 +346,7 @@ namespace Word2010AddIn
 
 
             var Projects = dalobj2.ListRefresh();
-            v.Items.Clear();
+            projectsList.Items.Clear();
 
             SQLiteDataAdapter adap2 = new SQLiteDataAdapter(Projects);
             DataTable dt2 = new DataTable();
@@ -356,7 +356,7 @@ namespace Word2010AddIn
                 var projectX = new ComboboxItem();
                 projectX.Text = row[0].ToString();
                 projectX.Value = int.Parse(row[1].ToString());
-                v.Items.Add(projectX);
+                projectsList.Items.Add(projectX);
             }
         }
 
@@ -459,13 +459,13 @@ namespace Word2010AddIn
         {
             // Replaces the earlier selection. Earlier cache files stay on disk but are no longer
             // uploaded.
-            dinosaurs = new List<string>();
+            cachedFiles = new List<string>();
             doDialogBox();
         }
 
         private void attachmentFiles_Click(object sender, EventArgs e)
         {
-            dinosaurs2 = new List<string>();
+            cachedFiles2 = new List<string>();
             doDialogBox(true);
         }
 
@@ -473,12 +473,12 @@ namespace Word2010AddIn
         {
            
             progressBar2.Value = 0;
-            string projectList = "";
+            string projectIds = "";
             for (int i = 0; i < pList.Items.Count; i++)
             {
                 // Builds project ids from the hidden second column, each followed by "/", e.g.
                 // "3/7/". The trailing slash is kept.
-                projectList = projectList + pList.Items[i].SubItems[1].Text + "/";
+                projectIds = projectIds + pList.Items[i].SubItems[1].Text + "/";
             }
 
         
@@ -488,12 +488,12 @@ namespace Word2010AddIn
             string ftpserver = "";
             string username = "";
             string password = "";
-            foreach (string i in dinosaurs)
+            foreach (string i in cachedFiles)
             {
                 ftpserver = "ftp://ftp.example";
                 username = ConfigurationManager.AppSettings["ftpUser"];
                 password = ConfigurationManager.AppSettings["ftpPassword"];
-                moz(ftpserver, i, username, password);
+                FtpUpload(ftpserver, i, username, password);
                 // This prefix has to match the literal path VaryQualityLevel saves to, including
                 // the lowercase "c:". It turns each path into "1391/57(0).jpg".
                 paths += i.Replace("c:\\__erpTools\\uploadCache\\", "1391/");
@@ -517,13 +517,13 @@ namespace Word2010AddIn
              ftpserver = "";
              username = "";
              password = "";
-            foreach (string i in dinosaurs2)
+            foreach (string i in cachedFiles2)
             {
 
                 ftpserver = "ftp://ftp.example";
                 username = ConfigurationManager.AppSettings["ftpUser"];
                 password = ConfigurationManager.AppSettings["ftpPassword"];
-                moz(ftpserver, i, username, password, true);
+                FtpUpload(ftpserver, i, username, password, true);
                 pathsA += i.Replace("c:\\__erpTools\\uploadCache\\", "1391/");
                 pathsA += ",";
             }
@@ -537,12 +537,12 @@ namespace Word2010AddIn
             //Send the POST request
 
             string idInc = this.msgNum1.Text;
-            string[] myResult = System.Text.RegularExpressions.Regex.Split(idInc, "-");
-            // Only the free-text fields are escaped. Ids, dates, projectList and paths go in as
+            string[] numberParts = System.Text.RegularExpressions.Regex.Split(idInc, "-");
+            // Only the free-text fields are escaped. Ids, dates, projectIds and paths go in as
             // they are. contactNID and categoryN are null until a choice is made, and then add
             // nothing after their keys.
-            string dataH = "subject=" + Uri.EscapeDataString(subject.Text) + "&msgNum=" + myResult[1] + "&D1=" + lDate.Text + "&msgNum2=" + Uri.EscapeDataString(msgN2.Text) + "&D2=" + lDate2.Text + "&contactID=" + this.contactNID
-                + "&ProjectL=" + projectList + "&catN=" + this.categoryN + "&att1=" + paths + "&att2=" + pathsA + "&other=" + Uri.EscapeDataString(other.Text) + "&authorID=2&desc=" + Uri.EscapeDataString(this.desc.Text);
+            string dataH = "subject=" + Uri.EscapeDataString(subject.Text) + "&msgNum=" + numberParts[1] + "&D1=" + lDate.Text + "&msgNum2=" + Uri.EscapeDataString(msgN2.Text) + "&D2=" + lDate2.Text + "&contactID=" + this.contactNID
+                + "&ProjectL=" + projectIds + "&catN=" + this.categoryN + "&att1=" + paths + "&att2=" + pathsA + "&other=" + Uri.EscapeDataString(other.Text) + "&authorID=2&desc=" + Uri.EscapeDataString(this.desc.Text);
             string postUrl = "http://erp.example/post.php";
             PostRequest(dataH, postUrl);
         }
@@ -586,10 +586,10 @@ namespace Word2010AddIn
             }
         }
 
-        private void v_DropDown(object sender, EventArgs e)
+        private void projectsList_DropDown(object sender, EventArgs e)
         {
-            var Projects = dalobj2.reNew(v.Text);
-            v.Items.Clear();
+            var Projects = dalobj2.reNew(projectsList.Text);
+            projectsList.Items.Clear();
 
             SQLiteDataAdapter adap = new SQLiteDataAdapter(Projects);
             DataTable dt2 = new DataTable();
@@ -599,7 +599,7 @@ namespace Word2010AddIn
                 var projectX = new ComboboxItem();
                 projectX.Text = row[0].ToString();
                 projectX.Value = int.Parse(row[1].ToString());
-                v.Items.Add(projectX);
+                projectsList.Items.Add(projectX);
             }
         }
 
@@ -608,13 +608,13 @@ namespace Word2010AddIn
             ListViewItem lvi;
 
             // Typed text that is not a selected item is ignored.
-            if (v.SelectedItem == null)
+            if (projectsList.SelectedItem == null)
                 return;
 
-            lvi = new ListViewItem((v.SelectedItem as ComboboxItem).Text.ToString());
+            lvi = new ListViewItem((projectsList.SelectedItem as ComboboxItem).Text.ToString());
             // The id goes into the zero-width second column, which uploadBtn_Click reads through
             // SubItems[1].
-            lvi.SubItems.Add((v.SelectedItem as ComboboxItem).Value.ToString());
+            lvi.SubItems.Add((projectsList.SelectedItem as ComboboxItem).Value.ToString());
 
             pList.Items.Add(lvi);
 
@@ -679,7 +679,7 @@ namespace Word2010AddIn
 
         }
 
-        private void textBox4_TextChanged(object sender, EventArgs e)
+        private void subject_TextChanged(object sender, EventArgs e)
         {
 
         }
@@ -729,9 +729,9 @@ namespace Word2010AddIn
             this.other = new System.Windows.Forms.TextBox();
             this.contactsList = new System.Windows.Forms.ComboBox();
             this.pList = new System.Windows.Forms.ListView();
-            this.pnamerrf = new System.Windows.Forms.ColumnHeader();
+            this.pName = new System.Windows.Forms.ColumnHeader();
             this.piD = new System.Windows.Forms.ColumnHeader();
-            this.v = new System.Windows.Forms.ComboBox();
+            this.projectsList = new System.Windows.Forms.ComboBox();
             this.removeProject = new System.Windows.Forms.Button();
             this.addProject = new System.Windows.Forms.Button();
             this.category = new System.Windows.Forms.ComboBox();
@@ -855,7 +855,7 @@ namespace Word2010AddIn
             this.subject.Name = "subject";
             this.subject.Size = new System.Drawing.Size(390, 21);
             this.subject.TabIndex = 12;
-            this.subject.TextChanged += new System.EventHandler(this.textBox4_TextChanged);
+            this.subject.TextChanged += new System.EventHandler(this.subject_TextChanged);
             // 
             // other
             // 
@@ -881,7 +881,7 @@ namespace Word2010AddIn
             // pList
             // 
             this.pList.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
-            this.pnamerrf,
+            this.pName,
             this.piD});
             this.pList.Location = new System.Drawing.Point(439, 350);
             this.pList.Name = "pList";
@@ -893,26 +893,26 @@ namespace Word2010AddIn
             this.pList.View = System.Windows.Forms.View.Details;
             this.pList.SelectedIndexChanged += new System.EventHandler(this.pList_SelectedIndexChanged);
             // 
-            // pnamerrf
+            // pName
             // 
-            this.pnamerrf.Text = "نام پروژه";
-            this.pnamerrf.Width = 319;
+            this.pName.Text = "نام پروژه";
+            this.pName.Width = 319;
             // 
             // piD
             // 
             this.piD.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.piD.Width = 0;
             // 
-            // v
+            // projectsList
             // 
-            this.v.Font = new System.Drawing.Font("Tahoma", 8.25F);
-            this.v.FormattingEnabled = true;
-            this.v.Location = new System.Drawing.Point(439, 323);
-            this.v.Name = "v";
-            this.v.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
-            this.v.Size = new System.Drawing.Size(390, 21);
-            this.v.TabIndex = 45;
-            this.v.DropDown += new System.EventHandler(this.v_DropDown);
+            this.projectsList.Font = new System.Drawing.Font("Tahoma", 8.25F);
+            this.projectsList.FormattingEnabled = true;
+            this.projectsList.Location = new System.Drawing.Point(439, 323);
+            this.projectsList.Name = "projectsList";
+            this.projectsList.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
+            this.projectsList.Size = new System.Drawing.Size(390, 21);
+            this.projectsList.TabIndex = 45;
+            this.projectsList.DropDown += new System.EventHandler(this.projectsList_DropDown);
             // 
             // removeProject
             // 
@@ -1080,7 +1080,7 @@ namespace Word2010AddIn
             this.Controls.Add(this.other);
             this.Controls.Add(this.contactsList);
             this.Controls.Add(this.pList);
-            this.Controls.Add(this.v);
+            this.Controls.Add(this.projectsList);
             this.Controls.Add(this.removeProject);
             this.Controls.Add(this.addProject);
             this.Controls.Add(this.subject);

@@ -155,7 +155,7 @@ namespace Tests
             Assert.Equal(today, Get<TextBox>("lDate2").Text);
 
             Assert.Equal(new[] { "Ali Rezaei", "Sara Ahmadi", "Ali Karimi" }, Get<ComboBox>("contactsList").Items.Cast<ComboboxItem>().Select(i => i.Text));
-            Assert.Equal(new object[] { 4, 9, 12 }, Get<ComboBox>("v").Items.Cast<ComboboxItem>().Select(i => i.Value));
+            Assert.Equal(new object[] { 4, 9, 12 }, Get<ComboBox>("projectsList").Items.Cast<ComboboxItem>().Select(i => i.Value));
             Assert.Equal(new object[] { 1, 2, 3, 4, 5 }, Get<ComboBox>("category").Items.Cast<ComboboxItem>().Select(i => i.Value));
         }
 
@@ -174,7 +174,7 @@ namespace Tests
         [Fact]
         public void Projects_are_filtered_added_with_their_id_and_removed()
         {
-            var projects = Get<ComboBox>("v");
+            var projects = Get<ComboBox>("projectsList");
             var list = Get<ListView>("pList");
             projects.Text = "tro";
             projects.DroppedDown = true;
@@ -223,7 +223,7 @@ namespace Tests
         [Fact]
         public void Registering_uploads_every_scan_and_posts_the_letter()
         {
-            var projects = Get<ComboBox>("v");
+            var projects = Get<ComboBox>("projectsList");
             projects.SelectedIndex = 0;
             Click("addProject");
             projects.SelectedIndex = 1;
@@ -269,7 +269,7 @@ namespace Tests
         [Fact]
         public void Plus_with_no_project_picked_adds_nothing()
         {
-            Get<ComboBox>("v").Text = "Metro";
+            Get<ComboBox>("projectsList").Text = "Metro";
             Click("addProject");
 
             Assert.Empty(Get<ListView>("pList").Items);
@@ -294,7 +294,7 @@ namespace Tests
             new SampleSQLite.DAL2().Delete("Metro Line");
 
             var senders = Get<ComboBox>("contactsList");
-            var projects = Get<ComboBox>("v");
+            var projects = Get<ComboBox>("projectsList");
             senders.DroppedDown = true;
             projects.DroppedDown = true;
             Assert.Equal(new[] { "Ali Rezaei", "Ali Karimi" }, senders.Items.Cast<ComboboxItem>().Select(i => i.Text));
@@ -310,7 +310,7 @@ namespace Tests
                 Assert.Empty(((ListView)older.Controls.Find("pList", true)[0]).Items);
 
                 typeof(Form2).GetField("totalFiles", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(older, 1);
-                older.moz("ftp://ftp.example", Image("older.bmp", 10, 10), "FTP_USERNAME", "FTP_PASSWORD");
+                older.FtpUpload("ftp://ftp.example", Image("older.bmp", 10, 10), "FTP_USERNAME", "FTP_PASSWORD");
             }
             Assert.True(File.Exists(Path.Combine(Storage, "older.bmp")));
         }
