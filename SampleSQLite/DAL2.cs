@@ -87,8 +87,7 @@ namespace SampleSQLite
         /// </summary>
         public SQLiteCommand ListRefresh()
         {
-            SQLiteCommand cmd = new SQLiteCommand(q5, con);
-            return cmd;
+            return new SQLiteCommand(q5, con);
         }
 
         /// <summary>

@@ -75,10 +75,9 @@ namespace Word2010AddIn
             // Clears cached JPEGs from an earlier session, so names reused from the same letter
             // number cannot pick up old files. doDialogBox recreates the folder before the first
             // save.
-            bool exists = System.IO.Directory.Exists(subPath);
-if (exists) {
-   System.IO.Directory.Delete(subPath,true);
-}
+            if (System.IO.Directory.Exists(subPath)) {
+                System.IO.Directory.Delete(subPath,true);
+            }
         }
         private void InitializeOpenFileDialog()
         {
@@ -141,7 +140,7 @@ if (exists) {
                     chunkSize = (buffer.Length - offset) < chunkSize
                                        ? (buffer.Length - offset)
                                        : chunkSize;
-                    percentFileCopied = (((double)offset) / ((double)buffer.Length)) * 100;
+                    percentFileCopied = (double)offset / buffer.Length * 100;
                     progressBar1.Value = (int)percentFileCopied;
 
                 }
@@ -225,7 +224,7 @@ if (exists) {
                     webPageContent = reader.ReadToEnd();
                     // The server's reply is shown as is; it is the only feedback the user gets
                     // after posting.
-                    MessageBox.Show(webPageContent.ToString());
+                    MessageBox.Show(webPageContent);
                     // Clean up the streams.
                     reader.Close();
                     dataStream.Close();
@@ -276,8 +275,7 @@ if (exists) {
             using (Image myImage = Image.FromFile(imgAddress))
             using (Image scaled = ScaleImage(myImage, 900, 1238))
             {
-                string fullnum = msgNum1.Text;
-                String[] numberParts = Regex.Split(fullnum, "-");
+                String[] numberParts = Regex.Split(msgNum1.Text, "-");
                 if (attachedItems)
                 {
                     scaled.Save("c:\\__erpTools\\uploadCache\\" + numberParts[1] + "(" + countID + "EX).jpg", myImageCodecInfo, myEncoderParameters);
@@ -433,11 +431,11 @@ if (exists) {
                             picture.Image = image;
                             if (attachmentHas)
                             {
-                                VaryQualityLevel(file.ToString(), countID, true);
+                                VaryQualityLevel(file, countID, true);
                             }
                             else
                             {
-                                VaryQualityLevel(file.ToString(), countID, false);
+                                VaryQualityLevel(file, countID, false);
                             }
                         }
                     }
@@ -513,8 +511,7 @@ if (exists) {
             }
 
 
-            string fullnum = msgNum1.Text;
-            String[] numberParts = Regex.Split(fullnum, "-");
+            String[] numberParts = Regex.Split(msgNum1.Text, "-");
             string attach = "subject=" + FormValue(subject.Text)
                 + "&msgNum=" + FormValue(numberParts[1])
                 + "&D1=" + FormValue(lDate.Text)
@@ -598,7 +595,7 @@ if (exists) {
         {
             if (projectsList.SelectedItem == null)
                 return;
-            ListViewItem item = new ListViewItem((projectsList.SelectedItem as ComboboxItem).Text.ToString());
+            ListViewItem item = new ListViewItem((projectsList.SelectedItem as ComboboxItem).Text);
             item.SubItems.Add((projectsList.SelectedItem as ComboboxItem).Value.ToString());
             pList.Items.Add(item);
         }
@@ -642,7 +639,6 @@ if (exists) {
             string year = pc.GetYear(DateTime.Now).ToString();
             string day = pc.GetDayOfMonth(DateTime.Now).ToString();
             string month = pc.GetMonth(DateTime.Now).ToString();
-            day = pc.GetDayOfMonth(DateTime.Now).ToString();
             if (day.Length == 1)
                 day = pc.GetDayOfMonth(DateTime.Now).ToString().Insert(0, "0");
             if (month.Length == 1)

@@ -87,8 +87,7 @@ namespace Word2010AddIn
 
             // The cache folder is emptied whenever the form opens, so nothing from an earlier
             // session is uploaded. doDialogBox creates it again before any file is saved.
-            bool exists = System.IO.Directory.Exists(subPath);
-            if (exists == true) {
+            if (System.IO.Directory.Exists(subPath)) {
                 System.IO.Directory.Delete(subPath, true);
             }
         }
@@ -157,7 +156,7 @@ namespace Word2010AddIn
                         // of the buffer.
                         blockSize = (buffer.Length - offset) < blockSize ? (buffer.Length - offset) : blockSize;
 
-                        percentg = (double)offset / (double)buffer.Length * 100;
+                        percentg = (double)offset / buffer.Length * 100;
 
                         progressBar1.Value = (int)percentg;
                      }
@@ -269,8 +268,7 @@ namespace Word2010AddIn
             using (Image image = Image.FromFile(@imgAddress))
             using (Image newImage = ScaleImage(image, 900, 1238))
             {
-                string idInc = msgNum1.Text;
-                string[] numberParts = System.Text.RegularExpressions.Regex.Split(idInc, "-");
+                string[] numberParts = System.Text.RegularExpressions.Regex.Split(msgNum1.Text, "-");
 
                 if (attachedItems)
                 {
@@ -428,13 +426,13 @@ namespace Word2010AddIn
                     {
                         if (attachmentHas)
                         {
-                            VaryQualityLevel(file.ToString() , countID, attachedItems: true);
+                            VaryQualityLevel(file, countID, attachedItems: true);
                         }
                         else {
-                            VaryQualityLevel(file.ToString(), countID);
+                            VaryQualityLevel(file, countID);
                         }
                         // Load the image from the file selected. 
-                        attachedList.Items.Add(file.ToString());
+                        attachedList.Items.Add(file);
 
                     }
                     catch (SecurityException ex)
@@ -514,9 +512,6 @@ namespace Word2010AddIn
         
             string pathsA = "";
 
-             ftpserver = "";
-             username = "";
-             password = "";
             foreach (string i in cachedFiles2)
             {
 
@@ -536,8 +531,7 @@ namespace Word2010AddIn
 
             //Send the POST request
 
-            string idInc = this.msgNum1.Text;
-            string[] numberParts = System.Text.RegularExpressions.Regex.Split(idInc, "-");
+            string[] numberParts = System.Text.RegularExpressions.Regex.Split(this.msgNum1.Text, "-");
             // Only the free-text fields are escaped. Ids, dates, projectIds and paths go in as
             // they are. contactNID and categoryN are null until a choice is made, and then add
             // nothing after their keys.
@@ -611,7 +605,7 @@ namespace Word2010AddIn
             if (projectsList.SelectedItem == null)
                 return;
 
-            lvi = new ListViewItem((projectsList.SelectedItem as ComboboxItem).Text.ToString());
+            lvi = new ListViewItem((projectsList.SelectedItem as ComboboxItem).Text);
             // The id goes into the zero-width second column, which uploadBtn_Click reads through
             // SubItems[1].
             lvi.SubItems.Add((projectsList.SelectedItem as ComboboxItem).Value.ToString());
