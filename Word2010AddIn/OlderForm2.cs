@@ -589,7 +589,8 @@ namespace Word2010AddIn
         }
 
         /// <summary>
-        /// Adds nothing when no item is selected in projectsList, for example after typing or a reload.
+        /// Adds nothing when no item is selected in projectsList, for example after typing or a
+        /// reload.
         /// </summary>
         private void addProject_Click(object sender, EventArgs e)
         {
